@@ -33,12 +33,12 @@ namespace ZalviVan
 					case "I":
 					case "-I":
 					case "-INSTALL":
-						ssiObj.InstallMe();
+						Environment.ExitCode = ssiObj.InstallMe() ? 0 : 1;
 					   break;
 					case "U":
 					case "-U":
 					case "-UNINSTALL":
-						ssiObj.UnInstallMe();
+						Environment.ExitCode = ssiObj.UnInstallMe() ? 0 : 1;
 					   break;
 				} // end switch
 			} // end else if
@@ -53,16 +53,16 @@ namespace ZalviVan
 
 		public bool InstallMe()
 		{
-			// Any installer failure is swallowed and turned into false, but Main ignores the
-			// result.
+			// Any installer failure is shown, and Main exits with 1.
 			try
 			{
 				String[] commandLineOptions ={ exePath };
 				ManagedInstallerClass.InstallHelper( commandLineOptions );
 				return true;
 			}
-			catch
+			catch ( Exception e )
 			{
+				Console.Error.WriteLine( e.Message );
 				return false;
 			}
 		}
@@ -77,8 +77,9 @@ namespace ZalviVan
 				ManagedInstallerClass.InstallHelper( commandLineOptions );
 				return true;
 			}
-			catch
+			catch ( Exception e )
 			{
+				Console.Error.WriteLine( e.Message );
 				return false;
 			}
 		}

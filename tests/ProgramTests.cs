@@ -42,6 +42,11 @@ namespace ZalviVan.Tests
 			var installers = new ProjectInstaller().Installers;
 			Assert.Equal( ServiceAccount.LocalSystem, installers.OfType<ServiceProcessInstaller>().Single().Account );
 			Assert.Equal( new Service1().ServiceName, installers.OfType<ServiceInstaller>().Single().ServiceName );
+			foreach ( string job in new[] { "-i", "-u" } )
+			{
+				var run = Process.Start( typeof( Service1 ).Assembly.Location, job );
+				Assert.True( run.WaitForExit( 20000 ) && run.ExitCode == 1 );
+			}
 		}
 	}
 }
